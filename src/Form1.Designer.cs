@@ -41,6 +41,7 @@ namespace CloudManager
         private CheckBox chkSobrescribir;
         private DataGridView dgvArchivos;
         private TrackBar trackBar1;
+        private Timer tmrArchivo;
 
         /// <summary>
         ///  Clean up any resources being used.
@@ -89,6 +90,7 @@ namespace CloudManager
             txtClaveAcceso = new TextBox();
             label1 = new Label();
             trackBar1 = new TrackBar();
+            tmrArchivo = new Timer(components);
             tabControl1.SuspendLayout();
             tbpBaseDatos.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)dgvArchivos).BeginInit();
@@ -388,6 +390,11 @@ namespace CloudManager
             trackBar1.Size = new Size(180, 56);
             trackBar1.TabIndex = 38;
             trackBar1.Value = 5;
+            // 
+            // tmrArchivo
+            // 
+            tmrArchivo.Enabled = true;
+            tmrArchivo.Tick += tmrArchivo_Tick;
             // 
             // Form1
             // 

@@ -353,10 +353,10 @@ namespace CloudManager
                 SessionOptions sessionOptions = new SessionOptions
                 {
                     Protocol = Protocol.Sftp,
-                    HostName = "203.0.113.10",
-                    UserName = "backup-ftp",
-                    Password = "<password>",
-                    PortNumber = 6923,
+                    HostName = txtIP.Text,
+                    UserName = txtUsuario.Text,
+                    Password = txtClave.Text,
+                    PortNumber = int.Parse(txtPruerto.Text),
                     GiveUpSecurityAndAcceptAnySshHostKey = true
                 };
 
