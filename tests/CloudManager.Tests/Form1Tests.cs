@@ -176,18 +176,20 @@ namespace CloudManager.Tests
             Assert.Equal(100, prbAvance.Value);
         }
 
-        private DataTable Contenido()
+        // Sube un archivo, pulsa "Contenido" y devuelve la fila de ese archivo en dgvArchivos
+        private DataRow FilaDelContenido()
         {
+            CrearArchivo(nombre + ".dat");
             form.FileUploadSFTP(Path.Combine(local, nombre + ".dat"));
             ConDialogos(Campo<Button>("btContenido").PerformClick);
-            return (DataTable)Campo<DataGridView>("dgvArchivos").DataSource;
+            var tabla = (DataTable)Campo<DataGridView>("dgvArchivos").DataSource;
+            return tabla.Rows.Cast<DataRow>().Single(r => (string)r["Archivo"] == nombre + ".dat");
         }
 
         [Fact]
         public void J6_ContenidoListaLosArchivosDelServidor()
         {
-            CrearArchivo(nombre + ".dat");
-            var fila = Contenido().Rows.Cast<DataRow>().Single(r => (string)r["Archivo"] == nombre + ".dat");
+            var fila = FilaDelContenido();
 
             Assert.Equal("300K", fila["Size"]);
             Assert.Equal(DateTime.Now.ToString("MMM", System.Globalization.CultureInfo.InvariantCulture), ((string)fila["Fecha"]).Split(' ')[0]);
@@ -199,12 +201,10 @@ namespace CloudManager.Tests
         [Fact]
         public void J7_DobleClicMuestraElValorDeLaCelda()
         {
-            CrearArchivo(nombre + ".dat");
-            var tabla = Contenido();
-            int fila = tabla.Rows.IndexOf(tabla.Rows.Cast<DataRow>().Single(r => (string)r["Archivo"] == nombre + ".dat"));
+            var fila = FilaDelContenido();
             var dgvArchivos = Campo<DataGridView>("dgvArchivos");
 
-            var mensajes = ConDialogos(() => Invocar(dgvArchivos, "OnCellContentDoubleClick", new DataGridViewCellEventArgs(2, fila)));
+            var mensajes = ConDialogos(() => Invocar(dgvArchivos, "OnCellContentDoubleClick", new DataGridViewCellEventArgs(2, fila.Table.Rows.IndexOf(fila))));
             Assert.Equal(new[] { nombre + ".dat" }, mensajes);
         }
 
