@@ -154,7 +154,8 @@ namespace CloudManager
             }
 
             ActualizaProgreso(100);
-            MessageBox.Show("Archivo subido");
+            if (bSubido)
+                MessageBox.Show("Archivo subido");
         }
 
         private void TiempoTranscurrido(DateTime dtIni)
@@ -199,6 +200,7 @@ namespace CloudManager
                             txtSalida.Text = ex.Message;
                         else
                             txtSalida.Text = ex.InnerException.Message;
+                        return false;
                     }
                 }
                 else
@@ -452,7 +454,10 @@ namespace CloudManager
 
         private void dgvArchivos_CellContentDoubleClick(object sender, DataGridViewCellEventArgs e)
         {
-            MessageBox.Show(dgvArchivos[e.ColumnIndex,e.RowIndex].Value.ToString());
+            if (e.RowIndex < 0 || e.ColumnIndex < 0)
+                return;
+
+            MessageBox.Show(Convert.ToString(dgvArchivos[e.ColumnIndex,e.RowIndex].Value));
         }
     }
 }

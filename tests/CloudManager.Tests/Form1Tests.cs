@@ -151,9 +151,12 @@ namespace CloudManager.Tests
             string falta = Path.Combine(local, "falta.7z");
             Assert.Equal(new[] { "No existe Archivo: " + falta }, Subir(falta));
 
-            // el archivo ya está en el servidor y no se sobrescribe: se responde "No"
+            // el archivo del servidor es de root y no se puede sobrescribir: se muestra el error, no "Archivo subido"
             CrearArchivo(nombre + ".7z");
             File.WriteAllText(Respaldo + nombre + ".7z", "anterior");
+            Assert.Equal(new[] { "Failure" }, Subir(Path.Combine(local, nombre + ".7z")));
+
+            // el archivo ya está en el servidor y no se sobrescribe: se responde "No"
             Campo<CheckBox>("chkSobrescribir").Checked = false;
             Assert.Equal(new[] { "Desea sobreescribir archivo?" }, Subir(Path.Combine(local, nombre + ".7z")));
             Assert.Equal("anterior", File.ReadAllText(Respaldo + nombre + ".7z"));
@@ -206,6 +209,12 @@ namespace CloudManager.Tests
 
             var mensajes = ConDialogos(() => Invocar(dgvArchivos, "OnCellContentDoubleClick", new DataGridViewCellEventArgs(2, fila.Table.Rows.IndexOf(fila))));
             Assert.Equal(new[] { nombre + ".dat" }, mensajes);
+
+            // doble clic en un encabezado no hace nada (Mono no lo avisa: se llama al manejador, como lo hace Windows);
+            // en la fila nueva (celda vacía) muestra un mensaje vacío
+            var manejador = typeof(Form1).GetMethod("dgvArchivos_CellContentDoubleClick", Privado);
+            Assert.Empty(ConDialogos(() => manejador.Invoke(form, new object[] { dgvArchivos, new DataGridViewCellEventArgs(2, -1) })));
+            Assert.Equal(new[] { "" }, ConDialogos(() => Invocar(dgvArchivos, "OnCellContentDoubleClick", new DataGridViewCellEventArgs(2, dgvArchivos.NewRowIndex))));
         }
 
         [Fact]
@@ -216,6 +225,12 @@ namespace CloudManager.Tests
             Assert.True(form.FileUploadSFTP(Path.Combine(local, nombre + ".dat")));
             Assert.Equal(datos, File.ReadAllBytes(Respaldo + nombre + ".dat"));
             Assert.StartsWith("Archivo Subido en", Campo<TextBox>("txtSalida").Text);
+
+            // un archivo de root en el servidor no se puede sobrescribir: falla y muestra el error
+            File.Delete(Respaldo + nombre + ".dat");
+            File.WriteAllText(Respaldo + nombre + ".dat", "anterior");
+            Assert.False(form.FileUploadSFTP(Path.Combine(local, nombre + ".dat")));
+            Assert.Equal("Permission denied", Campo<TextBox>("txtSalida").Text);
         }
 
         [Fact]
