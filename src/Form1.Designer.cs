@@ -294,7 +294,7 @@ namespace CloudManager
             // 
             // cmbUsuarios
             // 
-            cmbUsuarios.DataBindings.Add(new Binding("SelectedValue", bsUsuario, "Id", true));
+            cmbUsuarios.DataBindings.Add(new Binding("SelectedValue", bsUsuario, "Clave", true));
             cmbUsuarios.DataSource = bsUsuario;
             cmbUsuarios.DisplayMember = "Nombre";
             cmbUsuarios.FormattingEnabled = true;
@@ -311,7 +311,7 @@ namespace CloudManager
             // 
             // cmbServidores
             // 
-            cmbServidores.DataBindings.Add(new Binding("SelectedValue", bsServidor, "Id", true));
+            cmbServidores.DataBindings.Add(new Binding("SelectedValue", bsServidor, "Ip", true));
             cmbServidores.DataSource = bsServidor;
             cmbServidores.DisplayMember = "Nombre";
             cmbServidores.FormattingEnabled = true;
