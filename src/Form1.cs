@@ -46,6 +46,7 @@ namespace CloudManager
                 catch (Exception ex)
                 {
                     txtSalida.Text += "\r\n" + ex.Message;
+                    conn.Dispose();
                     return -1;
                 }
 
@@ -280,7 +281,7 @@ namespace CloudManager
                     linea = linea.Replace("  ", " ");
                     linea = linea.Replace("  ", " ");
                     linea = linea.Replace("  ", " ");
-                    string[] Datos = linea.Split(' ');
+                    string[] Datos = linea.Split(new[] { ' ' }, 5);
                     dt.Rows.Add(new Object[] { Datos[0], Datos[1] + " " + Datos[2] + " " + Datos[3], Datos[4] });
                 }
             }
@@ -428,6 +429,7 @@ namespace CloudManager
             };
             proceso.Start();
             proceso.WaitForExit();
+            proceso.Dispose();
         }
 
         private static void SessionFileTransferProgress(object sender, FileTransferProgressEventArgs e)
