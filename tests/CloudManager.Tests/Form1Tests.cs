@@ -87,7 +87,7 @@ namespace CloudManager.Tests
         }
 
         [Fact]
-        public void J1_ListaLosServidoresDeLaTabla()
+        public void ListaLosServidoresDeLaTabla()
         {
             var servidores = (List<Servidor>)Campo<ComboBox>("cmbServidores").DataSource;
             Assert.Contains(servidores, s => s.Nombre == "Respaldo local" && s.Ip == "127.0.0.1");
@@ -97,7 +97,7 @@ namespace CloudManager.Tests
         [Theory]
         [InlineData("2", new[] { 1, 2 })]
         [InlineData("x", new int[0])]
-        public void J2_ClaveAccesoListaUsuariosHastaSuNivel(string clave, int[] niveles)
+        public void ClaveAccesoListaUsuariosHastaSuNivel(string clave, int[] niveles)
         {
             var txtClaveAcceso = Campo<TextBox>("txtClaveAcceso");
             txtClaveAcceso.Text = clave;
@@ -108,7 +108,7 @@ namespace CloudManager.Tests
         }
 
         [Fact]
-        public void J3_ElegirArchivoLlenaElCampo()
+        public void ElegirArchivoLlenaElCampo()
         {
             string archivo = Path.Combine(local, "base.bak");
             CrearArchivo("base.bak");
@@ -123,7 +123,7 @@ namespace CloudManager.Tests
         }
 
         [Fact]
-        public void J4_Subir7zLoDescomprimeEnElServidor()
+        public void Subir7zLoDescomprimeEnElServidor()
         {
             var datos = CrearArchivo(nombre + ".txt");
             Process.Start(new ProcessStartInfo("7zr", "a " + nombre + ".7z " + nombre + ".txt") { WorkingDirectory = local, UseShellExecute = false }).WaitForExit();
@@ -134,7 +134,7 @@ namespace CloudManager.Tests
         }
 
         [Fact]
-        public void J4_SubirBakLoComprimeSubeYDescomprime()
+        public void SubirBakLoComprimeSubeYDescomprime()
         {
             var datos = CrearArchivo(nombre + ".bak");
 
@@ -145,7 +145,7 @@ namespace CloudManager.Tests
         }
 
         [Fact]
-        public void J4_SubirRevisaArchivoYSobrescritura()
+        public void SubirRevisaArchivoYSobrescritura()
         {
             Assert.Equal(new[] { "Ingrese archivo" }, Subir(""));
             string falta = Path.Combine(local, "falta.7z");
@@ -163,7 +163,7 @@ namespace CloudManager.Tests
         }
 
         [Fact]
-        public void J5_ElTimerMuestraElAvanceDeLaSubida()
+        public void ElTimerMuestraElAvanceDeLaSubida()
         {
             var progreso = typeof(Form1).GetField("_progreso", Privado);
             progreso.SetValue(null, 0.0);
@@ -190,7 +190,7 @@ namespace CloudManager.Tests
         }
 
         [Fact]
-        public void J6_ContenidoListaLosArchivosDelServidor()
+        public void ContenidoListaLosArchivosDelServidor()
         {
             var fila = FilaDelContenido();
 
@@ -202,7 +202,7 @@ namespace CloudManager.Tests
         }
 
         [Fact]
-        public void J7_DobleClicMuestraElValorDeLaCelda()
+        public void DobleClicMuestraElValorDeLaCelda()
         {
             var fila = FilaDelContenido();
             var dgvArchivos = Campo<DataGridView>("dgvArchivos");
@@ -218,7 +218,7 @@ namespace CloudManager.Tests
         }
 
         [Fact]
-        public void J8_FileUploadSFTPSubeAlDirectorioDelUsuario()
+        public void FileUploadSFTPSubeAlDirectorioDelUsuario()
         {
             var datos = CrearArchivo(nombre + ".dat");
 
@@ -234,7 +234,7 @@ namespace CloudManager.Tests
         }
 
         [Fact]
-        public void J9_DownloadSFTPGuardaElArchivoDelServidor()
+        public void DownloadSFTPGuardaElArchivoDelServidor()
         {
             var datos = CrearArchivo(nombre + ".dat");
             File.Copy(Path.Combine(local, nombre + ".dat"), Respaldo + nombre + ".dat");
