@@ -20,7 +20,7 @@ namespace CloudManager
         private TextBox txtArchivo;
         private Button btArchivoSubir;
         private TextBox txtSalida;
-        private TextBox txtPruerto;
+        private TextBox txtPuerto;
         private Label lblPuerto;
         private TextBox txtClave;
         private TextBox txtUsuario;
@@ -69,7 +69,7 @@ namespace CloudManager
             txtArchivo = new TextBox();
             btArchivoSubir = new Button();
             txtSalida = new TextBox();
-            txtPruerto = new TextBox();
+            txtPuerto = new TextBox();
             lblPuerto = new Label();
             txtClave = new TextBox();
             txtUsuario = new TextBox();
@@ -164,14 +164,14 @@ namespace CloudManager
             txtSalida.Size = new Size(743, 257);
             txtSalida.TabIndex = 25;
             // 
-            // txtPruerto
+            // txtPuerto
             // 
-            txtPruerto.Location = new Point(151, 233);
-            txtPruerto.Margin = new Padding(3, 2, 3, 2);
-            txtPruerto.Name = "txtPruerto";
-            txtPruerto.Size = new Size(65, 22);
-            txtPruerto.TabIndex = 24;
-            txtPruerto.Text = "6923";
+            txtPuerto.Location = new Point(151, 233);
+            txtPuerto.Margin = new Padding(3, 2, 3, 2);
+            txtPuerto.Name = "txtPuerto";
+            txtPuerto.Size = new Size(65, 22);
+            txtPuerto.TabIndex = 24;
+            txtPuerto.Text = "6923";
             // 
             // lblPuerto
             // 
@@ -331,7 +331,7 @@ namespace CloudManager
             tbpConfiguracion.Controls.Add(chkSobrescribir);
             tbpConfiguracion.Controls.Add(txtClaveAcceso);
             tbpConfiguracion.Controls.Add(label1);
-            tbpConfiguracion.Controls.Add(txtPruerto);
+            tbpConfiguracion.Controls.Add(txtPuerto);
             tbpConfiguracion.Controls.Add(lblIP);
             tbpConfiguracion.Controls.Add(lblUsuario);
             tbpConfiguracion.Controls.Add(lblClave);

@@ -31,7 +31,7 @@ namespace CloudManager
             string ip = txtIP.Text;
             string usuario = txtUsuario.Text;
             string clave = txtClave.Text;
-            int puerto = int.Parse(txtPruerto.Text);
+            int puerto = int.Parse(txtPuerto.Text);
             int iRespuesta = -1;
 
             var conn = new SshClient(ip, puerto, usuario, clave);
@@ -174,7 +174,7 @@ namespace CloudManager
             DateTime dtIni = DateTime.Now;
        
             string ip = txtIP.Text;
-            int puerto = int.Parse(txtPruerto.Text);
+            int puerto = int.Parse(txtPuerto.Text);
             string usuario = txtUsuario.Text;
             string clave = txtClave.Text;
 
@@ -222,7 +222,7 @@ namespace CloudManager
         public bool DownloadSFTP(string archivo)
         {
             string ip = txtIP.Text;
-            int puerto = int.Parse(txtPruerto.Text);
+            int puerto = int.Parse(txtPuerto.Text);
             string usuario = txtUsuario.Text;
             string clave = txtClave.Text;
 
@@ -359,7 +359,7 @@ namespace CloudManager
                     HostName = txtIP.Text,
                     UserName = txtUsuario.Text,
                     Password = txtClave.Text,
-                    PortNumber = int.Parse(txtPruerto.Text),
+                    PortNumber = int.Parse(txtPuerto.Text),
                     GiveUpSecurityAndAcceptAnySshHostKey = true
                 };
 
