@@ -16,7 +16,7 @@ namespace CloudManager
 
         private Button btContenido;
         private Button btSubir;
-        private Label label5;
+        private Label lblArchivo;
         private TextBox txtArchivo;
         private Button btArchivoSubir;
         private TextBox txtSalida;
@@ -34,13 +34,13 @@ namespace CloudManager
         private ComboBox cmbServidores;
         private BindingSource bsServidor;
         private TextBox txtClaveAcceso;
-        private Label label1;
+        private Label lblClaveAcceso;
         private ComboBox cmbUsuarios;
         private BindingSource bsUsuario;
         public ProgressBar prbAvance;
         private CheckBox chkSobrescribir;
         private DataGridView dgvArchivos;
-        private TrackBar trackBar1;
+        private TrackBar trkCompresion;
         private Timer tmrArchivo;
 
         /// <summary>
@@ -65,7 +65,7 @@ namespace CloudManager
             this.components = new System.ComponentModel.Container();
             btContenido = new Button();
             btSubir = new Button();
-            label5 = new Label();
+            lblArchivo = new Label();
             txtArchivo = new TextBox();
             btArchivoSubir = new Button();
             txtSalida = new TextBox();
@@ -88,8 +88,8 @@ namespace CloudManager
             tbpConfiguracion = new TabPage();
             chkSobrescribir = new CheckBox();
             txtClaveAcceso = new TextBox();
-            label1 = new Label();
-            trackBar1 = new TrackBar();
+            lblClaveAcceso = new Label();
+            trkCompresion = new TrackBar();
             tmrArchivo = new Timer(components);
             tabControl1.SuspendLayout();
             tbpBaseDatos.SuspendLayout();
@@ -97,7 +97,7 @@ namespace CloudManager
             ((System.ComponentModel.ISupportInitialize)bsUsuario).BeginInit();
             ((System.ComponentModel.ISupportInitialize)bsServidor).BeginInit();
             tbpConfiguracion.SuspendLayout();
-            ((System.ComponentModel.ISupportInitialize)trackBar1).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)trkCompresion).BeginInit();
             SuspendLayout();
             // 
             // btContenido
@@ -122,14 +122,14 @@ namespace CloudManager
             btSubir.UseVisualStyleBackColor = true;
             btSubir.Click += Subir_Click;
             // 
-            // label5
+            // lblArchivo
             // 
-            label5.AutoSize = true;
-            label5.Location = new Point(24, 28);
-            label5.Name = "label5";
-            label5.Size = new Size(92, 17);
-            label5.TabIndex = 29;
-            label5.Text = "Archivo Subir";
+            lblArchivo.AutoSize = true;
+            lblArchivo.Location = new Point(24, 28);
+            lblArchivo.Name = "lblArchivo";
+            lblArchivo.Size = new Size(92, 17);
+            lblArchivo.TabIndex = 29;
+            lblArchivo.Text = "Archivo Subir";
             // 
             // txtArchivo
             // 
@@ -251,7 +251,7 @@ namespace CloudManager
             // 
             // tbpBaseDatos
             // 
-            tbpBaseDatos.Controls.Add(trackBar1);
+            tbpBaseDatos.Controls.Add(trkCompresion);
             tbpBaseDatos.Controls.Add(dgvArchivos);
             tbpBaseDatos.Controls.Add(prbAvance);
             tbpBaseDatos.Controls.Add(cmbUsuarios);
@@ -261,7 +261,7 @@ namespace CloudManager
             tbpBaseDatos.Controls.Add(btArchivoSubir);
             tbpBaseDatos.Controls.Add(btSubir);
             tbpBaseDatos.Controls.Add(txtArchivo);
-            tbpBaseDatos.Controls.Add(label5);
+            tbpBaseDatos.Controls.Add(lblArchivo);
             tbpBaseDatos.Location = new Point(4, 25);
             tbpBaseDatos.Margin = new Padding(3, 2, 3, 2);
             tbpBaseDatos.Name = "tbpBaseDatos";
@@ -330,7 +330,7 @@ namespace CloudManager
             // 
             tbpConfiguracion.Controls.Add(chkSobrescribir);
             tbpConfiguracion.Controls.Add(txtClaveAcceso);
-            tbpConfiguracion.Controls.Add(label1);
+            tbpConfiguracion.Controls.Add(lblClaveAcceso);
             tbpConfiguracion.Controls.Add(txtPuerto);
             tbpConfiguracion.Controls.Add(lblIP);
             tbpConfiguracion.Controls.Add(lblUsuario);
@@ -371,25 +371,25 @@ namespace CloudManager
             txtClaveAcceso.TabIndex = 26;
             txtClaveAcceso.KeyDown += TxtClaveAcceso_KeyDown;
             // 
-            // label1
+            // lblClaveAcceso
             // 
-            label1.AutoSize = true;
-            label1.Location = new Point(47, 34);
-            label1.Margin = new Padding(4, 0, 4, 0);
-            label1.Name = "label1";
-            label1.Size = new Size(93, 17);
-            label1.TabIndex = 25;
-            label1.Text = "Clave Acceso";
+            lblClaveAcceso.AutoSize = true;
+            lblClaveAcceso.Location = new Point(47, 34);
+            lblClaveAcceso.Margin = new Padding(4, 0, 4, 0);
+            lblClaveAcceso.Name = "lblClaveAcceso";
+            lblClaveAcceso.Size = new Size(93, 17);
+            lblClaveAcceso.TabIndex = 25;
+            lblClaveAcceso.Text = "Clave Acceso";
             // 
-            // trackBar1
+            // trkCompresion
             // 
-            trackBar1.Location = new Point(580, 56);
-            trackBar1.Maximum = 5;
-            trackBar1.Minimum = 1;
-            trackBar1.Name = "trackBar1";
-            trackBar1.Size = new Size(180, 56);
-            trackBar1.TabIndex = 38;
-            trackBar1.Value = 5;
+            trkCompresion.Location = new Point(580, 56);
+            trkCompresion.Maximum = 5;
+            trkCompresion.Minimum = 1;
+            trkCompresion.Name = "trkCompresion";
+            trkCompresion.Size = new Size(180, 56);
+            trkCompresion.TabIndex = 38;
+            trkCompresion.Value = 5;
             // 
             // tmrArchivo
             // 
@@ -414,7 +414,7 @@ namespace CloudManager
             ((System.ComponentModel.ISupportInitialize)bsServidor).EndInit();
             tbpConfiguracion.ResumeLayout(false);
             tbpConfiguracion.PerformLayout();
-            ((System.ComponentModel.ISupportInitialize)trackBar1).EndInit();
+            ((System.ComponentModel.ISupportInitialize)trkCompresion).EndInit();
             ResumeLayout(false);
         }
     }

@@ -400,9 +400,9 @@ namespace CloudManager
         {
             string archivoDest = archivo.ToLower().Replace(".bak  ", ".7z");
 
-            int iCompNivel = trackBar1.Value;
+            int iCompNivel = trkCompresion.Value;
 
-            switch (trackBar1.Value)
+            switch (trkCompresion.Value)
             {
                 case 5:
                     iCompNivel = 9; break;
