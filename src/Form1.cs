@@ -298,9 +298,7 @@ namespace CloudManager
             // Listado de Servidores
             using (CloudMDbContext db = new CloudMDbContext())
             {
-                List<Servidor> lstServidores = new List<Servidor>();
-
-                lstServidores = db.Servidor.ToList<Servidor>();
+                List<Servidor> lstServidores = db.Servidor.ToList();
 
                 cmbServidores.DataSource = lstServidores;
             }
@@ -339,9 +337,7 @@ namespace CloudManager
 
             using (CloudMDbContext db = new CloudMDbContext())
             {
-                List<Usuario> lstUsuario = new List<Usuario>();
-
-                lstUsuario = db.Usuario.Where(it => it.NivelId <= iNivel).ToList<Usuario>();
+                List<Usuario> lstUsuario = db.Usuario.Where(it => it.NivelId <= iNivel).ToList();
                 cmbUsuarios.DataSource = lstUsuario;
             }
         }
@@ -450,8 +446,7 @@ namespace CloudManager
             if (_progreso == 0)
                 return;
 
-            int x = (int)(_progreso * 100);
-            prbAvance.Value = x;
+            prbAvance.Value = (int)(_progreso * 100);
         }
 
         private void dgvArchivos_CellContentDoubleClick(object sender, DataGridViewCellEventArgs e)
