@@ -25,7 +25,7 @@ namespace CloudManager
             InitializeComponent();
         }
 
-        // Ejecuta comando linix
+        // Ejecuta comando linux
         private int Ejecutar(string comando)
         {
             string ip = txtIP.Text;
@@ -255,7 +255,7 @@ namespace CloudManager
             dgvArchivos.Visible = true;
             txtSalida.Visible = false;
 
-            DataTable dt = new DataTable("Student");
+            DataTable dt = new DataTable("Archivos");
             dt.Columns.Add("Size", typeof(string));
             dt.Columns.Add("Fecha", typeof(string));
             dt.Columns.Add("Archivo", typeof(string));
@@ -369,11 +369,11 @@ namespace CloudManager
                     // Upload files
                     TransferOptions transferOptions = new TransferOptions();
                     transferOptions.TransferMode = TransferMode.Binary;
-                    TransferOperationResult transferResult1 = session.PutFiles(origen, "/home/backup-ftp/" + archivo, false, transferOptions);
+                    TransferOperationResult transferResult = session.PutFiles(origen, "/home/backup-ftp/" + archivo, false, transferOptions);
 
-                    transferResult1.Check();
+                    transferResult.Check();
 
-                    foreach (TransferEventArgs transfer in transferResult1.Transfers)
+                    foreach (TransferEventArgs transfer in transferResult.Transfers)
                     {
                         txtSalida.Text += "Archivo: " + transfer.FileName + " subido\r\n";
                     }
@@ -412,14 +412,14 @@ namespace CloudManager
                     iCompNivel = 1; break;
             }
 
-            string cuenta = String.Format("a -t7z -m0=LZMA2:d64k:fb32 -ms=8m -mmt=30 -mx={0} \"{1}\" \"{2}\"", iCompNivel, archivoDest, origen);
+            string argumentos = String.Format("a -t7z -m0=LZMA2:d64k:fb32 -ms=8m -mmt=30 -mx={0} \"{1}\" \"{2}\"", iCompNivel, archivoDest, origen);
 
             var proceso = new Process
             {
                 StartInfo =
                 {
                     FileName = "7zr.exe",
-                    Arguments = cuenta,
+                    Arguments = argumentos,
                     WindowStyle = ProcessWindowStyle.Hidden
                 }
             };
